@@ -194,10 +194,10 @@ namespace Bll
                     // Only the first session folder is read, and WritePlayerInfo refreshes its
                     // player folders from server_log.txt before they are enumerated.
                     string playersListFolder = Common.DirFile.GetDirectories(path)[0];
-                    string[] PlayerFolderList = Common.DirFile.GetDirectories(playersListFolder);
                     // This must run before the player folders are read so that players first seen
                     // in this log already have a playerinfo.txt.
                     WritePlayerInfo(clusterPath, playersListFolder);
+                    string[] PlayerFolderList = Common.DirFile.GetDirectories(playersListFolder);
                     for (int i = 0; i < PlayerFolderList.Length; i++)
                     {
                         player = new Player();
