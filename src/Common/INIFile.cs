@@ -27,9 +27,10 @@ namespace Common
             string section = null;
             for (int i = 0; i < lines.Count; i++)
             {
-                if (SectionName(lines[i]) != null)
+                string name = SectionName(lines[i]);
+                if (name != null)
                 {
-                    section = SectionName(lines[i]);
+                    section = name;
                     if (Same(section, Section)) insertIndex = i + 1;
                 }
                 else if (Same(section, Section))
@@ -64,9 +65,10 @@ namespace Common
             string section = null;
             foreach (string line in DirFile.ReadFile(path))
             {
-                if (SectionName(line) != null)
+                string name = SectionName(line);
+                if (name != null)
                 {
-                    section = SectionName(line);
+                    section = name;
                 }
                 else if (Same(section, Section) && IsKey(line, Key))
                 {
@@ -94,9 +96,10 @@ namespace Common
             bool inSection = false;
             foreach (string line in DirFile.ReadFile(path))
             {
-                if (SectionName(line) != null)
+                string name = SectionName(line);
+                if (name != null)
                 {
-                    inSection = Same(SectionName(line), Section);
+                    inSection = Same(name, Section);
                 }
                 if (!inSection) lines.Add(line);
             }
