@@ -83,7 +83,7 @@ namespace Common
         /// </summary>
         public void ClearAllSection()
         {
-            DirFile.CreateFile(path, "");
+            Save(new List<string>());
         }
 
         /// <summary>
@@ -126,8 +126,13 @@ namespace Common
             return string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>
+        /// 保存文件，文件所在文件夹不存在时不写入也不报错（不创建文件夹）
+        /// </summary>
         void Save(List<string> lines)
         {
+            int index = path.LastIndexOfAny(new char[] { '\\', '/' });
+            if (index > 0 && !DirFile.IsExistDirectory(path.Substring(0, index))) return;
             DirFile.CreateFile(path, string.Concat(lines.Select(line => line + "\r\n")));
         }
     }

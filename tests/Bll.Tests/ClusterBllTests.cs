@@ -22,6 +22,18 @@ namespace Bll.Tests
         }
 
         [Fact]
+        public void GetClusterInfoWritesNothingWhenTheFolderIsMissing()
+        {
+            using (TestFolder folder = new TestFolder())
+            {
+                Cluster cluster = new ClusterBll().GetClusterInfo(folder.Path + @"\NoWorld\cluster.ini");
+                Assert.Equal("", cluster.cluster_name);
+                Assert.Equal("", cluster.max_players);
+                Assert.False(Directory.Exists(folder.Path + "/NoWorld"));
+            }
+        }
+
+        [Fact]
         public void WriteClusterFileThenGetClusterInfo()
         {
             using (TestFolder folder = new TestFolder())
