@@ -217,12 +217,14 @@ namespace Bll
                 }
 
             }
+            // A line with no configuration table keeps nothing, and gives no options.
+            if (output.Length == 0) return new string[0];
             string[] FormatStrings = output.Substring(1, output.Length - 1).Split(',');
-            // The last comma-separated piece is dropped, which assumes every option ends with a
-            // comma. An option with no trailing comma is lost. If nothing was kept, Substring(1,
-            // -1) throws.
-            string[] end = new string[FormatStrings.Length - 1];
-            for (int i = 0; i < FormatStrings.Length - 1; i++)
+            // The last comma-separated piece is dropped when it is blank, that is when the last
+            // option ends with a comma; an option with no trailing comma is kept.
+            int count = "".Equals(FormatStrings[FormatStrings.Length - 1].Trim()) ? FormatStrings.Length - 1 : FormatStrings.Length;
+            string[] end = new string[count];
+            for (int i = 0; i < count; i++)
             {
                 end[i] = FormatStrings[i].Trim();
             }
@@ -284,6 +286,7 @@ namespace Bll
                     istart += 1;
                 }
             }
+            value = output.Trim();
             if (IsRemoveQuote)
             {
                 if (output.Trim().Length > 2 && "\"".Equals(output.Trim().Substring(0, 1)) && "\"".Equals(output.Trim().Substring(value.Length - 1, 1)))
@@ -291,7 +294,7 @@ namespace Bll
                 if (value.Length > 2 && "'".Equals(value.Substring(0, 1)) && "'".Equals(value.Substring(value.Length - 1, 1)))
                     return value.Substring(1, value.Length - 2).Trim();
             }
-            return output.Trim();
+            return value;
         }
         #endregion
     }

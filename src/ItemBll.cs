@@ -232,7 +232,7 @@ namespace Bll
             query.Add(new Model.Item { Value = "butter", Name = "黄油" });
             query.Add(new Model.Item { Value = "butterflymuffin", Name = "奶油松饼" });
             query.Add(new Model.Item { Value = "frogglebunwich", Name = "青蛙圆面包三明" });
-            query.Add(new Model.Item { Value = "frogglebunwichbird_egg", Name = "鸡蛋" });
+            query.Add(new Model.Item { Value = "bird_egg", Name = "鸡蛋" });
             query.Add(new Model.Item { Value = "rottenegg", Name = "烂鸡蛋" });
             query.Add(new Model.Item { Value = "tallbirdegg", Name = "高鸟蛋" });
             query.Add(new Model.Item { Value = "fish", Name = "鱼" });

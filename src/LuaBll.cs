@@ -16,10 +16,11 @@ namespace Bll
             LuaGlobalPortable O = L.CreateEnvironment();
             try
             {
-                FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                StreamReader sr = new StreamReader(fs, Encoding.UTF8);
-                O.DoChunk(sr, "test.lua");
-
+                using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (StreamReader sr = new StreamReader(fs, Encoding.UTF8))
+                {
+                    O.DoChunk(sr, "test.lua");
+                }
             }
             catch
             {

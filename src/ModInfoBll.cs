@@ -119,11 +119,12 @@ namespace Bll
             return _modList;
         }
 
-        private static bool IsConfiguration = false;
-        private static int StartNum = 0;
-        private static int EndNum = 0;
-        private static int NameNum = 0;
-        private static int NoteCount = 0;
+        // GetModList parses on several threads at once, so each thread keeps its own scan state.
+        [ThreadStatic] private static bool IsConfiguration = false;
+        [ThreadStatic] private static int StartNum = 0;
+        [ThreadStatic] private static int EndNum = 0;
+        [ThreadStatic] private static int NameNum = 0;
+        [ThreadStatic] private static int NoteCount = 0;
         static ConcurrentBag<Model.ModInfo> ConcurrentBagModList = new ConcurrentBag<Model.ModInfo>();
         /// <summary>
         /// 从Mod文件中获取Mod信息list
@@ -403,8 +404,8 @@ namespace Bll
         {
             //Reset Global Vaire
             StartNum = 0;
-            // The scan state is static and carries brace depth from line to line, so it is reset
-            // before each file.
+            // The scan state is static, one copy per thread, and carries brace depth from line to
+            // line, so it is reset before each file.
             EndNum = 0;
             NameNum = 0;
             NoteCount = 0;
@@ -593,6 +594,14 @@ namespace Bll
         /// <param name="addstring">需要添加字符</param>
         /// <returns>返回添加过的变量</returns>
         string AddString(string text,string addstring) {
+            // configuration_options starts the block only at brace depth 0 before this line, so
+            // the same word inside a nested table is ignored, and a block opened with "{" on the
+            // key's own line still starts.
+            if (Common.Utils.JudgeString(addstring,"configuration_options") && NoteCount == 0)
+            {
+                IsConfiguration = true;
+            }
+
             // NoteCount goes up or down once per line that holds a brace, not once per brace. A
             // line with both braces leaves it unchanged.
             if (addstring.Contains("{"))
@@ -603,13 +612,6 @@ namespace Bll
             if (addstring.Contains("}"))
             {
                 NoteCount--;
-            }
-
-            // configuration_options starts the block only at brace depth 0, so the same word
-            // inside a nested table is ignored.
-            if (Common.Utils.JudgeString(addstring,"configuration_options") && NoteCount == 0)
-            {
-                IsConfiguration = true;
             }
 
             // The name key is taken only while NameNum is 0, so later lines that start with "name"
@@ -775,10 +777,10 @@ namespace Bll
         {
             // A value written as "x and A or B" becomes the text between the first and second
             // "or". For example, `cond and "A" or "B"` gives B.
-            if (text.Contains("and") && text.Contains("or"))
+            if (text.Contains(" and ") && text.Contains(" or "))
             {
-                // Every "or" is replaced, including any inside words.
-                return text.Replace("or", "〒").Split('〒')[1].Replace("\"", "").Trim();
+                // Only "and" and "or" as words are taken, not the letters inside other words.
+                return text.Replace(" or ", "〒").Split('〒')[1].Replace("\"", "").Trim();
             }
             else
             {
@@ -811,12 +813,14 @@ namespace Bll
                 {
                     IsConfigurationOptions = false;
                 }
-                if (JudgeString(content, "configuration_options")&&BraceStartNum==BraceEndNum)
+                // The block starts where the braces balanced before this line, so "{" may open it
+                // on the key's own line.
+                if (JudgeString(content, "configuration_options")&&BraceStartNum-CountCharNum(content, '{')==BraceEndNum-CountCharNum(content, '}'))
                 {
-                    // When the block starts at balance, both counters restart at 1 and the block
-                    // is read until they balance again.
-                    BraceStartNum = 1;
-                    BraceEndNum = 1;
+                    // When the block starts at balance, both counters restart at 1 plus this
+                    // line's own braces, and the block is read until they balance again.
+                    BraceStartNum = 1 + CountCharNum(content, '{');
+                    BraceEndNum = 1 + CountCharNum(content, '}');
                     IsConfigurationOptions = true;
                 }
                 // Outside the block, only lines that start with a name from the attribute array
@@ -1132,7 +1136,7 @@ namespace Bll
             builder.Append("name = \"" + modInfo.Name.Trim() + "\"\r\n");
             builder.Append("description = \"" + modInfo.Description.Trim() + "\"\r\n");
             builder.Append("author = \"" + modInfo.Author.Trim() + "\"\r\n");
-            builder.Append("dont_starve_compatible = " + modInfo.DstCompatible + "\r\n");
+            builder.Append("dont_starve_compatible = " + modInfo.DontStarveCompatible + "\r\n");
             builder.Append("client_only_mod = " + modInfo.ClientOnlyMod + "\r\n");
             builder.Append("all_clients_require_mod = " + modInfo.AllClientsRequireMod + "\r\n");
             if (modInfo.ConfigurationList.Count > 0)

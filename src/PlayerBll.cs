@@ -229,15 +229,15 @@ namespace Bll
                 List<string> ServerChatInfoList = Common.DirFile.ReadFile(path);
                 foreach (string log in ServerChatInfoList)
                 {
-                    // The last join or leave line containing the UserName wins. Matching is by
-                    // substring, so a name contained in another player's name also takes that
-                    // player's joins and leaves.
-                    if (log.Contains("[Join Announcement]") && log.Contains(player.UserName))
+                    // The last join or leave line that ends with the whole UserName wins, so a name
+                    // contained in another player's name does not take that player's joins and
+                    // leaves.
+                    if (log.EndsWith("[Join Announcement] " + player.UserName))
                     {
                         state = true;
                     }
 
-                    if (log.Contains("[Leave Announcement]") && log.Contains(player.UserName))
+                    if (log.EndsWith("[Leave Announcement] " + player.UserName))
                     {
                         state = false;
                     }
@@ -278,9 +278,9 @@ namespace Bll
 
                 if (serverInfo.Name.Equals("Spawn request"))
                 {
-                    // Spawn request content is split on the word "from": the part before it is
-                    // stored as Role, the part after it is matched against UserName.
-                    strs = serverInfo.Content.Replace("from", "〒").Split(new char[1] { '〒' });
+                    // Spawn request content is split at the first word "from": the part before it
+                    // is stored as Role, the part after it is matched against UserName.
+                    strs = serverInfo.Content.Split(new string[1] { " from " }, 2, StringSplitOptions.None);
                     // A role is written only for a player authenticated earlier in the same log,
                     // so a spawn line that comes before its authentication line is ignored.
                     foreach (Model.Player player1 in PlayerList)

@@ -78,8 +78,9 @@ namespace Bll
                         }
                     }
 
-                    // A line with fewer than two '[' or ']' leaves Name or Content null, and
-                    // Substring then throws, so every log line must follow the bracket layout.
+                    // A line with fewer than two '[' or ']', such as a blank line, leaves Name or
+                    // Content null, and is skipped.
+                    if (ServerChatInfo.Name == null || ServerChatInfo.Content == null) continue;
                     ServerChatInfo.Name = ServerChatInfo.Name.Substring(1);
                     ServerChatInfo.Content = ServerChatInfo.Content.Substring(1).Trim();
 
@@ -135,9 +136,10 @@ namespace Bll
                 // WritePlayerInfo uses.
                 if (log.Contains("Client authenticated") || log.Contains("Spawn request"))
                 {
-                    // The last two colon-separated fields are taken as event name and content, so
-                    // a colon inside the content shifts both fields.
-                    strs = log.Split(new char[1] { ':' });
+                    // The line is split on ": " into at most three fields (time, event name and
+                    // content), and the last two are taken as event name and content, so a colon
+                    // inside the content stays there.
+                    strs = log.Split(new string[1] { ": " }, 3, StringSplitOptions.None);
                     ServerInfo.Name = strs[strs.Length - 2].Trim();
                     ServerInfo.Content = strs[strs.Length - 1].Trim();
                     ServerInfoes.Add(ServerInfo);

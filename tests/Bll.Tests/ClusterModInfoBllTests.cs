@@ -24,13 +24,17 @@ namespace Bll.Tests
                     "return {",
                     "[\"workshop-1216718131\"]={ configuration_options={ [\"Auto Collect\"]=true, range=10, mode=\"easy\", }, enabled=true },",
                     "[\"workshop-378160973\"]={ configuration_options={ }, enabled=true },",
+                    "[\"workshop-462434129\"]={ enabled=true },",
+                    "[\"workshop-576423159\"]={ configuration_options={ range=10, mode=\"easy\" }, enabled=true },",
                     "}");
                 DataBase.UseModSet = false;
                 List<ClusterModInfo> mods = Sorted(new ClusterModInfoBll().GetClusterModInfo(folder.Cluster));
                 Assert.True(DataBase.UseModSet);
-                Assert.Equal(new[] { "workshop-1216718131", "workshop-378160973" }, mods.Select(m => m.FolderName));
+                Assert.Equal(new[] { "workshop-1216718131", "workshop-378160973", "workshop-462434129", "workshop-576423159" }, mods.Select(m => m.FolderName));
                 Assert.Equal(new[] { "Auto Collect=true", "range=10", "mode=easy" }, mods[0].Configuration_option);
                 Assert.Empty(mods[1].Configuration_option);
+                Assert.Empty(mods[2].Configuration_option);
+                Assert.Equal(new[] { "range=10", "mode=easy" }, mods[3].Configuration_option);
                 Assert.Empty(new ClusterModInfoBll().GetClusterModInfo(folder.Path));
             }
         }
@@ -49,6 +53,8 @@ namespace Bll.Tests
                 string text = clusterModInfoBll.GetClusterModInfoFile(mods, true);
                 Assert.StartsWith("--@true\r\nreturn {\r\n", text);
                 Assert.Contains("[\"workshop-1216718131\"] = { configuration_options = { [\"Auto Collect\"]=true,range=10,mode=\"easy\", }, enabled = true },   --Auto Collect\r\n", text);
+                List<ClusterModInfo> quoted = new List<ClusterModInfo> { new ClusterModInfo { FolderName = "workshop-1", Configuration_option = new List<string> { "mode=\"easy\"", "level=\"10\"" } } };
+                Assert.Contains("configuration_options = { mode=\"easy\",level=10, }", clusterModInfoBll.GetClusterModInfoFile(quoted, true));
                 folder.Write(folder.Cluster + @"\Master\modoverrides.lua", text);
                 List<ClusterModInfo> read = Sorted(clusterModInfoBll.GetClusterModInfo(folder.Cluster));
                 Assert.Equal(mods.Select(m => m.FolderName), read.Select(m => m.FolderName));

@@ -65,6 +65,29 @@ namespace Bll.Tests
             "}"
         };
 
+        /// <summary>
+        /// A modinfo.lua that only the game can run, whose configuration_options opens its block
+        /// on the key's own line, with "and" and "or" inside words.
+        /// </summary>
+        static readonly string[] OneLineBlockModInfo =
+        {
+            "name = \"Sorter\"",
+            "version = \"1.0\"",
+            "local zh = GetLocale() == \"zh\"",
+            "configuration_options = {",
+            "    {",
+            "        name = \"sort\",",
+            "        label = \"Sort by colour and size\",",
+            "        options =",
+            "        {",
+            "            {description = zh and \"颜色\" or \"Colour\", data = \"colour\"},",
+            "            {description = \"Size\", data = \"size\"},",
+            "        },",
+            "        default = \"size\",",
+            "    },",
+            "}"
+        };
+
         static string Describe(ModInfo modInfo)
         {
             return modInfo.Name + "|" + modInfo.Description + "|" + modInfo.Author + "|" + modInfo.Version + "|" + modInfo.DstCompatible + ";" + string.Join(";",
@@ -96,6 +119,18 @@ namespace Bll.Tests
         }
 
         [Fact]
+        public void TextParsersReadABlockOpenedOnTheKeyLine()
+        {
+            using (TestFolder folder = new TestFolder())
+            {
+                string path = folder.Write(folder.Path + @"\mods\workshop-333\modinfo.lua", OneLineBlockModInfo);
+                string expected = "Sorter|||1.0|;sort|Sort by colour and size|size|Size|Colour=colour,Size=size";
+                Assert.Equal(expected, Describe(new ModInfoBll().GetModInfo(path)));
+                Assert.Equal(expected, Describe(new ModInfoBll().GetModInfo3(path)));
+            }
+        }
+
+        [Fact]
         public void GetModInfo3ReadsTheSameFile()
         {
             using (TestFolder folder = new TestFolder())
@@ -123,6 +158,21 @@ namespace Bll.Tests
                 List<ModInfo> mods = new ModInfoBll().GetModList().OrderBy(m => m.FolderName).ToList();
                 Assert.Equal(Enumerable.Range(0, count).Select(i => "workshop-" + (100 + i)), mods.Select(m => m.FolderName));
                 Assert.Equal(Enumerable.Range(0, count).Select(i => "Mod " + i), mods.Select(m => m.Name));
+            }
+        }
+
+        [Fact]
+        public void GetModListParsesTextModInfosInParallel()
+        {
+            using (TestFolder folder = new TestFolder())
+            {
+                DataBase.ServerBasePath = folder.Path + @"\server";
+                for (int i = 100; i < 160; i++)
+                    folder.Write(DataBase.ServerBasePath + @"\mods\workshop-" + i + @"\modinfo.lua", GameModInfo.Select(line => line.Replace("Global Pause", "workshop-" + i)).ToArray());
+                string rest = Describe(new ModInfoBll().GetModInfo(DataBase.ServerBasePath + @"\mods\workshop-100\modinfo.lua")).Substring("workshop-100".Length);
+                for (int round = 0; round < 5; round++)
+                    foreach (ModInfo modInfo in new ModInfoBll().GetModList())
+                        Assert.Equal(modInfo.FolderName + rest, Describe(modInfo));
             }
         }
 

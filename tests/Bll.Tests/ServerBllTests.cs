@@ -31,6 +31,8 @@ namespace Bll.Tests
             {
                 string path = folder.Write(folder.Path + "/server_chat_log.txt",
                     "[00:00:30]: [Join Announcement] Alice",
+                    "",
+                    "Chat log started",
                     "[00:01:10]: [Say] (KU_alice001) Alice: hello",
                     "[00:01:20]: [Whisper] (KU_bob00002) Bob: (quiet) psst",
                     "[00:02:00]: [Announcement] Restart at [12:00] (maintenance)");

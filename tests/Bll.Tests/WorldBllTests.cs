@@ -53,6 +53,7 @@ namespace Bll.Tests
             Assert.Equal(230, items.Count);
             Assert.Equal("cutgrass", items[0].Value);
             Assert.Equal("cactus_flower", items[items.Count - 1].Value);
+            Assert.Equal("bird_egg", items.Find(i => i.Name == "鸡蛋").Value);
         }
     }
 }
