@@ -59,8 +59,6 @@ namespace Bll
                 // example, 23 lines gives Num 4 and the ranges 0-4, 4-8, 8-12, 12-16 and 16-23.
                 int Num = lines.Length / ConcurrentNumber;
                 Task[] AsyncTask = new Task[ConcurrentNumber];
-                // The second argument of the helper is an exclusive end index, not a count. That
-                // is why each call passes the end position of its range.
                 AsyncTask[0] = Task.Factory.StartNew(() =>
                 {
                     ConcurrentBagClusterModListAdd(0, Num, lines);
@@ -95,13 +93,13 @@ namespace Bll
         /// 将string[]中的内容写入并发集合
         /// </summary>
         /// <param name="start"> 起始位置 </param>
-        /// <param name="count">粒度</param>
+        /// <param name="end">结束位置（不含）</param>
         /// <param name="lines">字符串数组</param>
-        private void ConcurrentBagClusterModListAdd(int start, int count, string[] lines)
+        private void ConcurrentBagClusterModListAdd(int start, int end, string[] lines)
         {
-            // Goes from start up to the exclusive index count. Parallel callers must pass ranges
+            // Goes from start up to the exclusive index end. Parallel callers must pass ranges
             // that do not overlap.
-            for (int i = start; i < count; i++)
+            for (int i = start; i < end; i++)
             {
                 ClusterModInfo clusterModInfo = new ClusterModInfo();//一个配置
                 //检查是否启用MOD设置

@@ -218,10 +218,10 @@ namespace Bll
         /// <summary>
         /// 开启多线程读取配置增加到ConcurrentBagModList
         /// </summary>
-        /// <param name="start">から始まるインデックス</param>
-        /// <param name="count">ここで終了するインデックス</param>
-        private void ConcurrentBagModListAdd(int start, int count,string [] paths) {
-            for (int i = start; i < count; i++)
+        /// <param name="start">起始位置</param>
+        /// <param name="end">结束位置（不含）</param>
+        private void ConcurrentBagModListAdd(int start, int end,string [] paths) {
+            for (int i = start; i < end; i++)
             {
                 // Each mod folder is expected to hold its descriptor in modinfo.lua at its root.
                 Model.ModInfo modInfo = GetModInfo(paths[i] + "\\modinfo.lua");
