@@ -108,7 +108,7 @@ namespace Bll
                     // A "--@" header line sets a shared static flag to true only when the text
                     // after the marker is exactly "true". If several ranges contain such a line,
                     // the one that runs last sets the value.
-                    DataBase.UseModSet = "true".Equals(lines[i].Substring(3, lines[i].Length - 3)) ? true : false;
+                    DataBase.UseModSet = "true".Equals(lines[i].Substring(3, lines[i].Length - 3));
                 }
                 // Only lines that start with "[" are treated as mod entries.
                 if (lines[i].Trim().Length > 0 && lines[i].Trim().Substring(0, 1).Equals("["))
@@ -171,12 +171,12 @@ namespace Bll
         private List<ClusterModInfo> ConcurrentBagToList(ConcurrentBag<ClusterModInfo> ClusterModList)
         {
             List<ClusterModInfo> list = new List<ClusterModInfo>();
-            foreach (var configOption in ClusterModList)
+            foreach (var item in ClusterModList)
             {
                 ClusterModInfo clusterModInfo = new ClusterModInfo();
-                clusterModInfo.FolderName = configOption.FolderName;
+                clusterModInfo.FolderName = item.FolderName;
                 clusterModInfo.Configuration_option = new List<string>();
-                foreach (var config in configOption.Configuration_option)
+                foreach (var config in item.Configuration_option)
                 {
                     clusterModInfo.Configuration_option.Add(config);
                 }
