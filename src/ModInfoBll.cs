@@ -138,70 +138,70 @@ namespace Bll
             ConcurrentBagModList = new ConcurrentBag<Model.ModInfo>();
             if (Common.DirFile.IsExistDirectory(modPath))
             {
-                string[] modFile = Common.DirFile.GetDirectories(modPath);
+                string[] modFolders = Common.DirFile.GetDirectories(modPath);
                 // Fewer than 30 folders are read on the calling thread; at 30 or more the work is
                 // split across ten tasks.
-                if (modFile.Length < 30)
+                if (modFolders.Length < 30)
                 {
-                    ConcurrentBagModListAdd(0, modFile.Length,modFile);
+                    ConcurrentBagModListAdd(0, modFolders.Length,modFolders);
                 }
                 else
                 {
-                    int serviceNum = 10;
+                    int taskNum = 10;
                     // Each of the first nine tasks takes Num folders. For example, 95 folders
                     // gives Num = 9, so the slices are [0,9), [9,18) … [72,81).
-                    int Num = modFile.Length / serviceNum;
-                    Task[] myTask = new Task[serviceNum];
+                    int Num = modFolders.Length / taskNum;
+                    Task[] myTask = new Task[taskNum];
                     myTask[0] = Task.Factory.StartNew(() =>
                          {
-                             ConcurrentBagModListAdd(0, Num,modFile);
+                             ConcurrentBagModListAdd(0, Num,modFolders);
                          });
 
                     myTask[1] = Task.Factory.StartNew(() =>
                     {
-                        ConcurrentBagModListAdd(Num, Num + Num,modFile);
+                        ConcurrentBagModListAdd(Num, Num + Num,modFolders);
                     });
                     myTask[2] = Task.Factory.StartNew(() =>
                     {
-                        ConcurrentBagModListAdd(Num * 2, Num + Num * 2,modFile);
+                        ConcurrentBagModListAdd(Num * 2, Num + Num * 2,modFolders);
                     });
 
                     myTask[3] = Task.Factory.StartNew(() =>
                     {
-                        ConcurrentBagModListAdd(Num * 3, Num + Num * 3,modFile);
+                        ConcurrentBagModListAdd(Num * 3, Num + Num * 3,modFolders);
                     });
 
                     myTask[4] = Task.Factory.StartNew(() =>
                     {
-                        ConcurrentBagModListAdd(Num * 4, Num + Num * 4,modFile);
+                        ConcurrentBagModListAdd(Num * 4, Num + Num * 4,modFolders);
                     });
 
                     myTask[5] = Task.Factory.StartNew(() =>
                     {
-                        ConcurrentBagModListAdd(Num * 5, Num + Num * 5,modFile);
+                        ConcurrentBagModListAdd(Num * 5, Num + Num * 5,modFolders);
                     });
 
                     myTask[6] = Task.Factory.StartNew(() =>
                     {
-                        ConcurrentBagModListAdd(Num * 6, Num + Num * 6,modFile);
+                        ConcurrentBagModListAdd(Num * 6, Num + Num * 6,modFolders);
                     });
 
                     myTask[7] = Task.Factory.StartNew(() =>
                     {
-                        ConcurrentBagModListAdd(Num * 7, Num + Num * 7,modFile);
+                        ConcurrentBagModListAdd(Num * 7, Num + Num * 7,modFolders);
                     });
 
                     myTask[8] = Task.Factory.StartNew(() =>
                     {
-                        ConcurrentBagModListAdd(Num * 8, Num + Num * 8,modFile);
+                        ConcurrentBagModListAdd(Num * 8, Num + Num * 8,modFolders);
                     });
 
                     myTask[9] = Task.Factory.StartNew(() =>
                     {
-                        // The last task runs to modFile.Length so the leftover from the integer
+                        // The last task runs to modFolders.Length so the leftover from the integer
                         // division is read too. With 95 folders it takes [81,95), which is 14
                         // folders.
-                        ConcurrentBagModListAdd(Num * 9, modFile.Length,modFile);
+                        ConcurrentBagModListAdd(Num * 9, modFolders.Length,modFolders);
                     });
 
                     // All tasks must finish before the bag is turned into a list. Otherwise
@@ -248,11 +248,11 @@ namespace Bll
             List<Model.Configuration> configurationList = new List<Model.Configuration>();
             List<Model.Option> optionList = new List<Model.Option>();
 
-            LuaBll ll = new LuaBll();
+            LuaBll luaBll = new LuaBll();
             // A missing file returns null before any parsing is tried.
             if (!Common.DirFile.IsExistFile(path)) return null;
 
-            LuaTable table = ll.ReadLua(path);
+            LuaTable table = luaBll.ReadLua(path);
 
             // When the Lua reader gives no table, the descriptor is parsed as plain text instead.
             if (table == null)
@@ -417,8 +417,8 @@ namespace Bll
             List<Model.Option> optionList = new List<Model.Option>();
 
             //打开文件
-            FileStream fs1 = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-            StreamReader sr = new StreamReader(fs1, false);
+            FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            StreamReader sr = new StreamReader(fs, false);
             string content;
 
             string global = "";
@@ -747,12 +747,12 @@ namespace Bll
             // Everything after the first '=' is returned. For example, "a = b = c" gives "b = c",
             // and text with no '=' gives "".
             int count = 0;
-            string b = "";
+            string output = "";
             for (int i = 0; i < content.Length; i++)
             {
                 if (count > 0)
                 {
-                    b = b + content[i];
+                    output = output + content[i];
                 }
 
                 if (content[i] == '=')
@@ -762,10 +762,10 @@ namespace Bll
             }
             if (IsRemoveQuote)
             {
-                return b.Replace("\"", "").Trim();
+                return output.Replace("\"", "").Trim();
             }
             else
-                return b.Trim();
+                return output.Trim();
         }
 
         /// <summary>
