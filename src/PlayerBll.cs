@@ -263,7 +263,7 @@ namespace Bll
                     // Client authenticated content is split on ')': the text before it, with '('
                     // removed, is taken as KleiId, the text after it as UserName. Content without
                     // a ')' makes strs[1] throw.
-                    strs = serverInfo.Content.Split(new char[1] { ')' });
+                    strs = serverInfo.Content.Split(')');
                     player.KleiId = strs[0].Replace("(", "").Trim();
                     player.UserName = strs[1].Trim();
                     PlayerList.Add(player);
@@ -280,7 +280,7 @@ namespace Bll
                 {
                     // Spawn request content is split at the first word "from": the part before it
                     // is stored as Role, the part after it is matched against UserName.
-                    strs = serverInfo.Content.Split(new string[1] { " from " }, 2, StringSplitOptions.None);
+                    strs = serverInfo.Content.Split(new string[] { " from " }, 2, StringSplitOptions.None);
                     // A role is written only for a player authenticated earlier in the same log,
                     // so a spawn line that comes before its authentication line is ignored.
                     foreach (Model.Player player1 in PlayerList)

@@ -139,7 +139,7 @@ namespace Bll
                     // The line is split on ": " into at most three fields (time, event name and
                     // content), and the last two are taken as event name and content, so a colon
                     // inside the content stays there.
-                    strs = log.Split(new string[1] { ": " }, 3, StringSplitOptions.None);
+                    strs = log.Split(new string[] { ": " }, 3, StringSplitOptions.None);
                     ServerInfo.Name = strs[strs.Length - 2].Trim();
                     ServerInfo.Content = strs[strs.Length - 1].Trim();
                     ServerInfoes.Add(ServerInfo);
