@@ -29,8 +29,8 @@ namespace Bll
                 DirFile.DeleteFile(DataBase.SoftwareDocumentPath + @"\" + DataBase.GameCenter + @"\Config\config_version.txt");
             }
 
-            // Reads the version file, and judging by the name creates it when absent. An empty
-            // file counts as a version mismatch.
+            // Reads the version file, and creates it when absent. An empty file counts as a version
+            // mismatch.
             if (DirFile.ReadFileCreate(DataBase.SoftwareDocumentPath + @"\" + DataBase.GameCenter + @"\Config\config_version.txt").Count < 1)
             {
                 return false;

@@ -397,7 +397,7 @@ namespace Bll
             masterWorldFile += "numrandom_set_pieces=4,\r\n";
             masterWorldFile += "ordered_story_setpieces={ \"Sculptures_1\", \"Maxwell5\" },\r\n";
             masterWorldFile += "override_level_string=false,\r\n";
-            // This line holds nothing after the opening brace. GetMasterWorldFile reads only the
+            // This line holds nothing after the opening brace. GetMasterWorldInfo reads only the
             // lines after the line that opens the block, so an entry placed here would be lost
             // when the file is read back.
             masterWorldFile += "overrides={\r\n";
