@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 
-
-
 namespace Bll
-
-
-
 {
     /// <summary>
     /// Holds no state, so an instance can be created wherever it is needed and shared freely. Every
