@@ -196,8 +196,6 @@ namespace Bll
             query.Add(new Model.Item { Value = "slurper_pelt", Name = "啜食者皮" });
             query.Add(new Model.Item { Value = "minotaurhorn", Name = "远古守护者角" });
 
-            // The blank line above separates nothing in behaviour. Ordering continues straight on
-            // from the previous entry.
             query.Add(new Model.Item { Value = "deerclops_eyeball", Name = "巨鹿眼球" });
             query.Add(new Model.Item { Value = "lightninggoathorn", Name = "闪电羊角" });
             query.Add(new Model.Item { Value = "glommerwings", Name = "格罗姆翅膀" });
@@ -275,14 +273,10 @@ namespace Bll
             query.Add(new Model.Item { Value = "dug_berrybush2", Name = "可种的果树丛2" });
             query.Add(new Model.Item { Value = "dug_marsh_bush", Name = "可种的尖刺灌木" });
             query.Add(new Model.Item { Value = "cactus_flower", Name = "仙人掌花" });
-            
-            
 
             // The whole list of a few hundred small objects is rebuilt on each call. A caller that
             // needs it repeatedly can keep its own copy, since nothing here changes between calls.
             return query;
-
-
         }
     }
 }
